@@ -1,0 +1,13 @@
+using System;
+
+/// <summary>
+/// Values are set explicitly so serialized data keeps its meaning if members are reordered.
+/// </summary>
+[Serializable]
+public enum CharacterState {
+	Idle = 0,
+	Walking = 1,
+	Trotting = 2,
+	Running = 3,
+	Jumping = 4,
+}
