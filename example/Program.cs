@@ -133,6 +133,8 @@ static class Program
 		var camera = Obj("Main Camera", 0, 1, -2);
 		camera.AddComponent<Camera>();
 		camera.AddComponent<unlockCursor>();
+		// Turned off: only its Awake runs, so time runs again when the menu is entered from a pause.
+		camera.AddComponent<pauseMenuScript>().enabled = false;
 		foreach (string label in new[] { "Play", "Quit" })
 		{
 			var button = Box(Obj(label, label == "Play" ? -1 : 1, 1, 0), 1, 0.5f, 0.1f);

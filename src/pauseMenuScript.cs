@@ -24,6 +24,21 @@ public class pauseMenuScript : MonoBehaviour {
 
 	}
 	
+	/// <summary>
+	/// The pause key opens and closes the menu; time holds while it is open.
+	/// </summary>
+	void Update () {
+	
+		if(Input.GetButtonDown("Cancel")){
+		
+		opened = !opened;
+		pauseMenu.SetActive(opened);
+		
+		if(opened == true){Time.timeScale = 0;}
+		if(opened == false){advancedMenu.SetActive(false); Time.timeScale = 1;}
+		}
+	}
+	
 	public void LoadMenu () {
 	
 		Application.LoadLevel("menu");

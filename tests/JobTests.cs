@@ -144,4 +144,17 @@ public class JobTests
 		InOrder(Game("set Message text Hello", "set messageInfo hasText true", "wait 2.8", "show messageInfo", "wait 0.3"),
 			"Message text: Hello", "messageInfo.hasText = False", "Message text: \n");
 	}
+
+	[Fact]
+	public void PauseMenuOpensHoldsTimeAndServesItsButtons()
+	{
+		const string Send = "send First Person Controller ";
+		var output = Game("press Cancel", "show Time", Send + "TurnShadows", "show QualitySettings", Send + "TurnShadows", "show QualitySettings",
+			Send + "gotoAdvancedMenu", Send + "gotoPauseMenu", "press Cancel", "show Time", "press Cancel", Send + "LoadMenu", "wait 0.02", "show Time",
+			"send Play OnMouseDown", "wait 0.4");
+		InOrder(output, "PauseMenu shown", "Time.timeScale = 0", "ShadowsText text: SHADOWS : ON", "QualitySettings.shadowDistance = 100",
+			"ShadowsText text: SHADOWS : OFF", "QualitySettings.shadowDistance = 0", "PauseMenu hidden", "AdvancedMenu shown", "PauseMenu shown",
+			"AdvancedMenu hidden", "PauseMenu hidden", "Time.timeScale = 1", "PauseMenu shown", "level loaded: menu", "Time.timeScale = 1", "level loaded: intro");
+		Assert.Contains("quit", Game(Send + "ExitGame"));
+	}
 }
