@@ -46,9 +46,9 @@ static class Program
 				Input.down.Add(rest);
 				break;
 			case "hold":
-				var parts = rest.Split(' ');
-				bool valued = parts.Length > 1 && float.TryParse(parts[^1], out _);
-				Input.held[valued ? rest.Substring(0, rest.LastIndexOf(' ')) : rest] = valued ? float.Parse(parts[^1]) : 1;
+				int space = rest.LastIndexOf(' ');
+				if (space > 0 && float.TryParse(rest.Substring(space), out float held)) Input.held[rest.Substring(0, space)] = held;
+				else Input.held[rest] = 1;
 				break;
 			case "release":
 				Input.held.Remove(rest);
