@@ -10,6 +10,7 @@ using UnityEngine;
 static class Program
 {
 	const float Frame = 0.02f;
+	static readonly Type[] Types = typeof(Engine).Assembly.GetTypes();
 
 	static void Main(string[] args)
 	{
@@ -31,7 +32,7 @@ static class Program
 		string name = Names().Where(n => rest == n || rest.StartsWith(n + " ")).OrderBy(n => n.Length).LastOrDefault() ?? "";
 		string[] words = rest.Substring(name.Length).Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		var target = Engine.objects.Find(o => o.name == name);
-		var type = typeof(Engine).Assembly.GetTypes().FirstOrDefault(t => t.Name == name);
+		var type = Types.FirstOrDefault(t => t.Name == name);
 		switch (command)
 		{
 			case "wait":
@@ -79,7 +80,7 @@ static class Program
 		}
 	}
 
-	static IEnumerable<string> Names() => Engine.objects.Select(o => o.name).Concat(typeof(Engine).Assembly.GetTypes().Select(t => t.Name));
+	static IEnumerable<string> Names() => Engine.objects.Select(o => o.name).Concat(Types.Select(t => t.Name));
 
 	// As the inspector sets a field, or a property, from text.
 	static bool Assign(Type type, object target, string member, string value)

@@ -42,7 +42,8 @@ public static class iTween
 	static IEnumerator Shake(Transform target, Hashtable args)
 	{
 		Vector3 start = target.position, amount = (Vector3)args["amount"];
-		for (float t = 0; t < Get(args, "time", 1); t += Time.deltaTime)
+		float time = Get(args, "time", 1);
+		for (float t = 0; t < time; t += Time.deltaTime)
 		{
 			target.position = start + new Vector3(Random.Range(-amount.x, amount.x), Random.Range(-amount.y, amount.y), Random.Range(-amount.z, amount.z));
 			yield return null;
