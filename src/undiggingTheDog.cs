@@ -40,12 +40,12 @@ public class undiggingTheDog : MonoBehaviour {
 		audioFunction();
 		
 		
-		// Each press lowers this object by 0.1 units.
+		// Each press lowers the dirt by 0.1 units.
 		if(dig == true){
 		
-		     Vector3 pos = transform.position;
-		     pos.y = transform.position.y - 0.1f;
-		     transform.position = pos;
+		     Vector3 pos = dirt.transform.position;
+		     pos.y = dirt.transform.position.y - 0.1f;
+		     dirt.transform.position = pos;
 		     }
 		
 		}}}

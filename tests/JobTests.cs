@@ -113,9 +113,10 @@ public class JobTests
 	[Fact]
 	public void DiggingNeedsTheShovelTaken()
 	{
-		var output = Game("look Dirt", "press Use", Player, "set Shovel active false", "press Use", Player);
+		var output = Game("look Dirt", "press Use", Player, "set Shovel active false", "press Use", "show Dirt", Player);
 		InOrder(output, "labels: You need something to dig.", "Transform.position = (0, 1, 0)", "undiggingTheDog.dig = False",
-			"Shovel hidden", "labels: Press 'E' to dig", "First Person Controller plays dig", "Transform.position = (0, 0.9, 0)", "undiggingTheDog.dig = True");
+			"Shovel hidden", "labels: Press 'E' to dig", "First Person Controller plays dig", "Transform.position = (-1.5, 0, 1.5)",
+			"Transform.position = (0, 1, 0)", "undiggingTheDog.dig = True");
 	}
 
 	[Fact]
