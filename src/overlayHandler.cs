@@ -20,12 +20,9 @@ public class overlayHandler : MonoBehaviour {
 		
 		////////////////////////////////////IDLE SOUNDS AND THINGS //////
 		
-		int ran = Random.Range(1,10000);
-		
-		
 		// Random.Range(1,10000) returns 1 to 9999, so only a roll of 1 passes: about one chance in
 		// 9999 per frame.
-		if(ran < 2)
+		if(Random.Range(1,10000) < 2)
 		{
 		StartCoroutine(IdleHearbeatEvents());
 		}
