@@ -11,7 +11,7 @@ public class CrouchHeight : MonoBehaviour
     void Start()
     {
         theTransform = transform;
-        charController = GetComponent(typeof(CharacterController)) as CharacterController;
+        charController = GetComponent<CharacterController>();
         charHeight = charController.height;
     }
 

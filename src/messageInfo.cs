@@ -23,6 +23,6 @@ public class messageInfo : MonoBehaviour {
 	public IEnumerator DisappearText()
 	{
 		yield return new WaitForSeconds(3);
-		((UnityEngine.UI.Text)this.GetComponent(typeof(UnityEngine.UI.Text))).text = "";
+		GetComponent<UnityEngine.UI.Text>().text = "";
 	}
 }

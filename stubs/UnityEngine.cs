@@ -154,7 +154,6 @@ namespace UnityEngine
 		public Renderer renderer => gameObject.renderer;
 		public Animation animation => gameObject.animation;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public void SendMessage(string method, SendMessageOptions options) => gameObject.SendMessage(method, options);
 		public void SendMessage(string method, object value, SendMessageOptions options) => gameObject.SendMessage(method, value, options);
 	}
